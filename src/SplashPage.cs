@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+
+public class SplashPage : MonoBehaviour
+{
+    [FormerlySerializedAs("c")]
+    public Canvas canvas;
+
+    // Use this for initialization
+    void Start()
+    {
+        RectTransform tF = canvas.gameObject.GetComponentInParent<RectTransform>();
+        RectTransform t= this.gameObject.GetComponentInParent<RectTransform>();
+
+        // Sizes this splash rect to match the canvas rect, so it fills the screen.
+        t.sizeDelta = new Vector2( tF.rect.width, tF.rect.height );
+    }
+}
