@@ -35,8 +35,8 @@ public class SpawnManager : MonoBehaviour
 
     void Update()
     {
-        // The first separator at 15 points restarts spawning with the current interval; each later
-        // multiple of 15 also shortens it by 0.05 s.
+        // In each run, the first separator at 15 points restarts spawning with the current interval;
+        // each later multiple of 15 also shortens it by 0.05 s, down to 0.05 s.
         if( UI_Manager.points >= 15 && primavolta == true)
         {
             primavolta = false;
@@ -54,11 +54,14 @@ public class SpawnManager : MonoBehaviour
                 pp = UI_Manager.points;
                 canPrint = false;
                 Instantiate(separators[Random.Range (0,separators.Length)]);
-                // There is no lower bound, so the interval keeps shrinking; from 1.5 s, 29 steps
-                // bring it to 0.05 s.
-                costanteSpawn -= 0.05f;
+                costanteSpawn = Mathf.Max(costanteSpawn - 0.05f, 0.05f);
                 stopAll();
                 startSpawn(costanteSpawn);
+            }
+            else
+            {
+                // Back at 0 points, a new run has begun.
+                primavolta = true;
             }
         }
     }

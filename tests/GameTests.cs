@@ -138,6 +138,13 @@ public class GameTests
         Program.Run("frames 2");
         Assert.True(Program.ui.menu.activeSelf);
         Assert.Equal(0, Count("separator"));
+        // The next run's 15 is a first separator again, with no speed-up.
+        Program.Run("restart");
+        Dodge(60);
+        UI_Manager.points = 14;
+        Dodge(40);
+        Assert.Equal(1, Count("separator"));
+        Assert.Equal(1.5f, Program.spawnManager.costanteSpawn);
     }
 
     [Fact]

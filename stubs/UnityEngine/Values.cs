@@ -2,6 +2,14 @@
 // It is not Unity.
 namespace UnityEngine
 {
+    public static class Mathf
+    {
+        public static float Max(float a, float b)
+        {
+            return a > b ? a : b;
+        }
+    }
+
     public struct Vector2
     {
         public float x;
