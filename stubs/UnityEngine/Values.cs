@@ -1,4 +1,4 @@
-// A plain stand-in for Unity's value types, with only the members that src/ and the start use.
+// A plain stand-in for Unity's value types and Mathf, with only the members that src/ and the start use.
 // It is not Unity.
 namespace UnityEngine
 {
