@@ -1,5 +1,5 @@
-// A plain stand-in for Unity's value types and Mathf, with only the members that src/ and the start use.
-// It is not Unity.
+// A plain stand-in for Unity's value types and Mathf, with only the members that src/ and the
+// start use. It is not Unity.
 namespace UnityEngine
 {
     public static class Mathf
