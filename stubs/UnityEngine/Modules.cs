@@ -1,4 +1,4 @@
-// A plain stand-in for Unity UI, Unity Ads and the engine's serialization and scene namespaces,
+// A plain stand-in for Unity UI, Unity Ads and the engine's serialization namespace,
 // with only the members that src/ and the start use. It is not Unity, and shows no ads.
 namespace UnityEngine.UI
 {
@@ -15,13 +15,6 @@ namespace UnityEngine.Serialization
         public FormerlySerializedAs(string oldName)
         {
         }
-    }
-}
-
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager
-    {
     }
 }
 
