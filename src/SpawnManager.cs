@@ -14,7 +14,7 @@ public class SpawnManager : MonoBehaviour
     
 
     private bool canPrint;
-    private int pp;
+    private int separatorPoints;
 
     private Vector2 screenSize;
 
@@ -29,7 +29,7 @@ public class SpawnManager : MonoBehaviour
         costanteSpawn = 0f;
         primavolta = true;
         canPrint = true;
-        pp = -1;
+        separatorPoints = -1;
         screenSize = new Vector2( Camera.main.aspect * Camera.main.orthographicSize , Camera.main.orthographicSize );
     }
 
@@ -40,18 +40,18 @@ public class SpawnManager : MonoBehaviour
         if( UI_Manager.points >= 15 && primavolta == true)
         {
             primavolta = false;
-            pp = UI_Manager.points;
+            separatorPoints = UI_Manager.points;
             canPrint = false;
             Instantiate(separators[Random.Range (0,separators.Length)]);
             stopAll();
             startSpawn(costanteSpawn); 
         }
-        else if( UI_Manager.points % 15 == 0 && pp != UI_Manager.points )
+        else if( UI_Manager.points % 15 == 0 && separatorPoints != UI_Manager.points )
         {
             canPrint = true;
             if( UI_Manager.points >= 15 && canPrint)
             {
-                pp = UI_Manager.points;
+                separatorPoints = UI_Manager.points;
                 canPrint = false;
                 Instantiate(separators[Random.Range (0,separators.Length)]);
                 costanteSpawn = Mathf.Max(costanteSpawn - 0.05f, 0.05f);
@@ -65,21 +65,21 @@ public class SpawnManager : MonoBehaviour
             }
         }
     }
-    public void startSpawn(float n)
+    public void startSpawn(float interval)
     {
         // Saves the interval so the next speed-up subtracts from the current value.
-        costanteSpawn = n;
-        StartCoroutine(spawnZ(n));
+        costanteSpawn = interval;
+        StartCoroutine(spawnZ(interval));
     }
 
 
-    IEnumerator spawnZ(float n)
+    IEnumerator spawnZ(float interval)
     {
         // Spawns across the full view width at y = 9 until the run ends.
         while (GameManager.life == 1)
         {
             Instantiate(_zPrefab,new Vector3( Random.Range(-screenSize.x, screenSize.x ),9,0),Quaternion.identity);
-            yield return new WaitForSeconds(n);
+            yield return new WaitForSeconds(interval);
         }
     }
     public void stopAll()
