@@ -7,13 +7,13 @@ public class Background : MonoBehaviour
     public Color[] colori;
     private float startTime;
     private float NextColor;
-    private bool b;
+    private bool reverse;
 
     // Use this for initialization
     void Start()
     {
         colorIndex = 0;
-        b = false;
+        reverse = false;
         startTime = Time.time;
        
         NextColor = startTime + 1f;
@@ -27,16 +27,16 @@ public class Background : MonoBehaviour
         // Colours cycle only while a run is alive (life == 1).
         if (Time.time > NextColor && GameManager.life == 1)
         {
-            if (b)
+            if (reverse)
             {
                 colorIndex--;
                 m_SpriteRenderer.color = colori[colorIndex];
                 startTime = Time.time;
                 NextColor = startTime + 1f;
                 if( colorIndex == 0)
-                    b = false;
+                    reverse = false;
             }
-            else if (!b)
+            else if (!reverse)
             {
                 // Walks up through indices 0 to 15, then steps down to 0 and turns around; colori
                 // needs at least 17 entries, since the index reaches 16 before turning.
@@ -45,7 +45,7 @@ public class Background : MonoBehaviour
                 NextColor = startTime + 1f;
                 colorIndex++;
                 if( colorIndex > 15)
-                    b = true;
+                    reverse = true;
             } 
         }
     }
