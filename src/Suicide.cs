@@ -6,11 +6,11 @@ using UnityEngine;
 /// </summary>
 public class Suicide : MonoBehaviour
 {
-    private int n;
+    private int startPoints;
     // Use this for initialization
     void Start()
     {
-        n = UI_Manager.points;
+        startPoints = UI_Manager.points;
         transform.position = new Vector2( 0.5f, 10f);
     }
 
@@ -19,7 +19,7 @@ public class Suicide : MonoBehaviour
     {
         // Eases toward y = 4 by a 1.5×deltaTime fraction of the gap each frame.
         transform.position = Vector3.Lerp (transform.position, new Vector2(0.5f,4), Time.deltaTime * 1.5f);       
-        if( UI_Manager.points >= n + 15 || GameManager.gameover || GameManager.life != 1)
+        if( UI_Manager.points >= startPoints + 15 || GameManager.gameover || GameManager.life != 1)
         {
             Destroy( this.gameObject);
         }
