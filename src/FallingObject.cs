@@ -4,12 +4,12 @@ public class FallingObject : MonoBehaviour
 {
     public float rotationSpeed;
 
-    private UI_Manager _uIManager;
+    private UI_Manager _uiManager;
     void Start()
     {
         // The integer overload of Random.Range, so speeds run from 200 to 1999 degrees per second.
         rotationSpeed = Random.Range(200,2000);
-        _uIManager = GameObject.Find("Canvas")
+        _uiManager = GameObject.Find("Canvas")
         .GetComponent<UI_Manager>();
     }
 
@@ -20,7 +20,7 @@ public class FallingObject : MonoBehaviour
         // removed.
         if (transform.position.y < -2.5f)
         {         
-            _uIManager.updatePoint();
+            _uiManager.updatePoint();
             Destroy(this.gameObject);
         }
         else if (GameManager.life < 1)
