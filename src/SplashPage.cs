@@ -9,10 +9,10 @@ public class SplashPage : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        RectTransform tF = canvas.gameObject.GetComponentInParent<RectTransform>();
+        RectTransform canvasRect = canvas.gameObject.GetComponentInParent<RectTransform>();
         RectTransform t= this.gameObject.GetComponentInParent<RectTransform>();
 
         // Sizes this splash rect to match the canvas rect, so it fills the screen.
-        t.sizeDelta = new Vector2( tF.rect.width, tF.rect.height );
+        t.sizeDelta = new Vector2( canvasRect.rect.width, canvasRect.rect.height );
     }
 }
