@@ -39,7 +39,7 @@ public class UI_Manager : MonoBehaviour
             PlayerPrefs.SetInt("BestScore", nbestScore);
         }
         menu.SetActive(true);
-        nTextPoints.text = string.Empty + points;
+        nTextPoints.text = points.ToString();
         bestScore.text = "Best Score:" + nbestScore;
     }
 
@@ -59,8 +59,8 @@ public class UI_Manager : MonoBehaviour
         point_text.text = "Score:" + points;
     }
 
-    public void showTapHold( bool b)
+    public void showTapHold( bool show)
     {
-        tapHint.SetActive(b);
+        tapHint.SetActive(show);
     }
 }
